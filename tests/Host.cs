@@ -40,4 +40,24 @@ public abstract class Host
     {
         for (int i = 0; i < n; i++) Engine.Step();
     }
+
+    protected static UISprite Sprite(GameObject parent, string name, string spriteName, string tag = "Untagged")
+    {
+        var s = Add<UISprite>(parent, name, tag);
+        s.spriteName = spriteName;
+        return s;
+    }
+
+    protected static string SpriteOf(Component c, string child = "Background") =>
+        c.transform.FindChild(child).GetComponent<UISprite>().spriteName;
+
+    /// <summary>A text line as the popup holds it: TextFlow with Black and Red labels, dragging the given camera.</summary>
+    protected static TextFlow TextLine(GameObject parent, string name, int blackWidth, UIDraggableCamera camera)
+    {
+        var o = Obj(name, parent);
+        Add<UILabel>(o, "Black").width = blackWidth;
+        Add<UILabel>(o, "Red", "Red_Text");
+        o.AddComponent<UIDragCamera>().draggableCamera = camera;
+        return o.AddComponent<TextFlow>();
+    }
 }
