@@ -82,7 +82,6 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public Renderer renderer => gameObject.renderer;
-        public Collider collider => gameObject.collider;
         public Rigidbody rigidbody => gameObject.rigidbody;
 
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
@@ -133,7 +132,7 @@ namespace UnityEngine
         Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
-        public Quaternion localRotation = Quaternion.identity;
+        internal Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = new Vector3(1, 1, 1);
 
         /// <summary>HOST: the scene sets parents; activation follows the new parent.</summary>
