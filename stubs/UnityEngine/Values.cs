@@ -82,7 +82,8 @@ namespace UnityEngine
         /// <summary>The rotation whose forward is the given direction and whose up is as near world up as it can be.</summary>
         public static Quaternion LookRotation(Vector3 forward)
         {
-            Vector3 f = forward.normalized, r = Vector3.Cross(Vector3.up, f).normalized, u = Vector3.Cross(f, r);
+            Vector3 f = forward.normalized, side = Vector3.Cross(Vector3.up, f);
+            Vector3 r = side.x * side.x + side.z * side.z < 1e-12f ? Vector3.right : side.normalized, u = Vector3.Cross(f, r);
             float trace = r.x + u.y + f.z;
             if (trace > 0)
             {
