@@ -143,7 +143,7 @@ public class MenuTests : Host
         {
             (b.NameTag1, b.NameTag2, b.NameTag3, b.R_SubTabs, b.PauseBtn, b.SizeBtn, b.MultiTapWidow) =
                 (tags[0], tags[1], tags[2], new[] { subTab }, Obj("Pause", root), size, multiWindow);
-            (b.AnotherLangBtn1, b.AnotherLangBtn2) = (kor.gameObject, b == eng ? chn.transform.FindChild("Background").gameObject : eng.transform.FindChild("Background").gameObject);
+            (b.AnotherLangBtn1, b.AnotherLangBtn2) = (kor.gameObject, (b == eng ? chn : eng).transform.FindChild("Background").gameObject);
         }
         root.SetActive(true);
 
@@ -216,10 +216,11 @@ public class MenuTests : Host
             Obj("off", s.gameObject);
             s.SubMenu = true;
         }
-        var body = new[] { 13, 12, 22, 16 }.Select(n => Paint(Obj("Body", root), Enumerable.Repeat(Color.white, n).ToArray())).ToArray();
-        (subs[1].HEAD_L, subs[1].HEAD_R, subs[1].TORSO_L, subs[1].TORSO_R) = (Body(0), Body(1), Body(2), Body(3));
-        GameObject Body(int i) => root.transform.GetChild(root.transform.childCount - 4 + i).gameObject;
-        foreach (var i in Enumerable.Range(0, 4)) Body(i).AddComponent<BodyColorSet>();
+        var sizes = new[] { 13, 12, 22, 16 };
+        var meshes = sizes.Select(n => Obj("Body", root)).ToArray();
+        var body = meshes.Select((m, i) => Paint(m, Enumerable.Repeat(Color.white, sizes[i]).ToArray())).ToArray();
+        foreach (var m in meshes) m.AddComponent<BodyColorSet>();
+        (subs[1].HEAD_L, subs[1].HEAD_R, subs[1].TORSO_L, subs[1].TORSO_R) = (meshes[0], meshes[1], meshes[2], meshes[3]);
         root.SetActive(true);
         Frames(1);
 
