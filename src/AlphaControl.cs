@@ -73,8 +73,8 @@ public class AlphaControl : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// Updates only the alpha label and the right-side object; the left object and material indices
-	/// stay from the previous selection.
+	/// Updates only the alpha label; takes this part's objects and material indices, as
+	/// SetColorSlider does.
 	/// </summary>
 	public void SetExtraColorSlider()
 	{
@@ -86,6 +86,9 @@ public class AlphaControl : MonoBehaviour {
 		NameLabelObject.GetComponent<UILabel>().text = transform.FindChild("Label").gameObject.GetComponent<UILabel>().text;
 		
 		R_CurObjs = R_Objs;
+		L_CurObjs = L_Objs;
+		R_CurMaterialsNo = R_MaterialNo;
+		L_CurMaterialsNo = L_MaterialNo;
 
 		AlphaColorSlider.transform.FindChild("Label").gameObject.GetComponent<UILabel>().text = ((int)(R_CurObjs.renderer.materials[R_MaterialNo[0]].color.a * 255)).ToString();
 

@@ -262,7 +262,7 @@ public class DrawLine : MonoBehaviour {
 			// Starts colouring at segment 1 on an empty line.
 			line.maxDrawIndex = 1;
 		}
-		for(int i = line.maxDrawIndex; i < lineColors.Length-1; i++)
+		for(int i = line.maxDrawIndex; i < lineColors.Length; i++)
 		{
 			line.SetColor(Color.red, i);
 		}
@@ -277,7 +277,7 @@ public class DrawLine : MonoBehaviour {
 		{
 			line.maxDrawIndex = 1;
 		}
-		for(int i = line.maxDrawIndex; i < lineColors.Length-1; i++)
+		for(int i = line.maxDrawIndex; i < lineColors.Length; i++)
 		{
 			line.SetColor(Color.green, i);
 		}
@@ -291,7 +291,7 @@ public class DrawLine : MonoBehaviour {
 		{
 			line.maxDrawIndex = 1;
 		}
-		for(int i = line.maxDrawIndex; i < lineColors.Length-1; i++)
+		for(int i = line.maxDrawIndex; i < lineColors.Length; i++)
 		{
 			line.SetColor(Color.blue, i);
 		}
@@ -305,7 +305,7 @@ public class DrawLine : MonoBehaviour {
 		{
 			line.maxDrawIndex = 1;
 		}
-		for(int i = line.maxDrawIndex; i < lineColors.Length-1; i++)
+		for(int i = line.maxDrawIndex; i < lineColors.Length; i++)
 		{
 			line.SetColor(Color.yellow, i);
 		}
@@ -319,7 +319,7 @@ public class DrawLine : MonoBehaviour {
 		{
 			line.maxDrawIndex = 1;
 		}
-		for(int i = line.maxDrawIndex; i < lineColors.Length-1; i++)
+		for(int i = line.maxDrawIndex; i < lineColors.Length; i++)
 		{
 			line.SetColor(new Color(1.0f, 0, 1.0f), i);
 		}
@@ -334,7 +334,7 @@ public class DrawLine : MonoBehaviour {
 		{
 			line.maxDrawIndex = 1;
 		}
-		for(int i = line.maxDrawIndex; i < lineColors.Length-1; i++)
+		for(int i = line.maxDrawIndex; i < lineColors.Length; i++)
 		{
 			line.SetColor(Color.black, i);
 		}
@@ -348,7 +348,7 @@ public class DrawLine : MonoBehaviour {
 		{
 			line.maxDrawIndex = 1;
 		}
-		for(int i = line.maxDrawIndex; i < lineColors.Length-1; i++)
+		for(int i = line.maxDrawIndex; i < lineColors.Length; i++)
 		{
 			line.SetColor(Color.white, i);
 		}

@@ -62,8 +62,7 @@ public class PopupControl : MonoBehaviour {
 	
 	/// <summary>
 	/// Toggles between compact and full height. Drag bounds follow whichever panel has more lines
-	/// so both cameras scroll the same range; with equal counts, CurrentLine and bounds keep their
-	/// previous values.
+	/// so both cameras scroll the same range; with equal counts the origin panel's are taken.
 	/// </summary>
 	public void PopupSizeSet(){
 		
@@ -74,7 +73,7 @@ public class PopupControl : MonoBehaviour {
 			CurrentLine = TextPanel.transform.FindChild(L_SideMenu.TextLevel+ "_" + L_SideMenu.ContentLanguage).childCount;
 			ContentCamera.GetComponent<UIDraggableCamera>().rootForBounds = ContentCamera.transform.parent;
 			OriginCamera.GetComponent<UIDraggableCamera>().rootForBounds = ContentCamera.transform.parent;
-		}else if(TextPanel.transform.FindChild(L_SideMenu.TextLevel+ "_" + L_SideMenu.ContentLanguage).childCount < OriginPanel.transform.FindChild("Origin").childCount){
+		}else if(TextPanel.transform.FindChild(L_SideMenu.TextLevel+ "_" + L_SideMenu.ContentLanguage).childCount <= OriginPanel.transform.FindChild("Origin").childCount){
 			CurrentLine = OriginPanel.transform.FindChild("Origin").childCount;
 			ContentCamera.GetComponent<UIDraggableCamera>().rootForBounds = OriginCamera.transform.parent;
 			OriginCamera.GetComponent<UIDraggableCamera>().rootForBounds = OriginCamera.transform.parent;

@@ -42,9 +42,8 @@ public class ScreenPositionSet : MonoBehaviour {
         if (Screen.width == 480 || Screen.width == 768 || Screen.width == 600)
         {
             transform.localPosition     = new Vector3(X_3to5, Y_3to5, 0);
-            // This branch builds both axes from the Y value, so scalX_3to5 is ignored.
-            if (scalY_3to5 != 0)
-                transform.localScale        = new Vector3(scalY_3to5, scalY_3to5, transform.localScale.z);
+            if (scalX_3to5 != 0)
+                transform.localScale        = new Vector3(scalX_3to5, scalY_3to5, transform.localScale.z);
             PopupControl.BrDefaultValue = -1243f;
             TextFlow.ScrollPosY         = -254.7f;
             if (Panel)

@@ -84,11 +84,15 @@ public class ColourTests : Host
         Add<UILabel>(extra.gameObject, "Label").text = "Skin";
         extra.R_Objs = Obj("Skin mesh", root);
         Paint(extra.R_Objs, new Color(1, 1, 1, 0.25f));
-        extra.R_MaterialNo = new[] { 0 };
+        extra.R_MaterialNo = extra.L_MaterialNo = new[] { 0 };
+        var skinLeft = Paint(extra.L_Objs = Obj("Skin left", root), Color.white)[0];
         (extra.RedColorSlider, extra.AlphaColorSlider) = (sliders[0].gameObject, sliders[3].gameObject);
         Frames(1);
         extra.SetExtraColorSlider();
         Assert.Equal(("Skin", "63"), (name.text, LabelOf(sliders[3])));
+        sliders[4].GetComponent<UISlider>().value = 0.4f;
+        sliders[4].ExtraAlphaColorSliderControl();
+        Assert.Equal((0.4f, 0.4f), (extra.R_Objs.renderer.materials[0].color.a, skinLeft.color.a));
     }
 
     [Fact]

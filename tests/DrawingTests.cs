@@ -34,7 +34,7 @@ public class DrawingTests : Host
 
         draw.LineColorSetRed();
         Assert.Equal(Color.red, info.color);
-        Assert.Equal(Color.red, DrawLine.line.GetColor(1));
+        Assert.Equal((Color.red, Color.red), (DrawLine.line.GetColor(1), DrawLine.line.GetColor(18)));
         Pointer(100, 100, true);
         Pointer(120, 100, true);
         Pointer(122, 102, true);

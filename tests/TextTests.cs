@@ -63,6 +63,14 @@ public class TextTests : Host
         tall.PopupSizeSet();
         Assert.Equal((512f, false, y - 256), (tall.FullPostionY, PopupControl.DoNotScroll, tall.ContentCam.transform.localPosition.y));
         Assert.Same(tall.OriginCam.transform.parent, tall.ContentCam.GetComponent<UIDraggableCamera>().rootForBounds);
+
+        longRoot.SetActive(false);
+        var evenRoot = Root("Even");
+        var even = Popup(evenRoot, 8, 8);
+        evenRoot.SetActive(true);
+        PopupControl.FullSize = false;
+        even.PopupSizeSet();
+        Assert.Equal(48f, even.FullPostionY);
     }
 
     [Fact]
@@ -169,7 +177,7 @@ public class TextTests : Host
             (s.Panel, s.X_GalS3, s.Y_GalS3, s.scalX_s3, s.scalY_s3, s.X_5to8, s.Y_5to8, s.X_3to5, s.Y_3to5, s.scalX_3to5, s.scalY_3to5) = (tween.gameObject, 1, 2, 3, 4, 5, 6, 7, 8, 9, 0.5f);
             root.SetActive(true);
             Assert.Equal((brDefault, scrollY, toY), (PopupControl.BrDefaultValue, TextFlow.ScrollPosY, tween.to.y));
-            var expected = width == 720 ? (new Vector3(1, 2, 0), new Vector3(3, 4, 1)) : width == 800 ? (new Vector3(5, 6, 0), new Vector3(1, 1, 1)) : (new Vector3(7, 8, 0), new Vector3(0.5f, 0.5f, 1));
+            var expected = width == 720 ? (new Vector3(1, 2, 0), new Vector3(3, 4, 1)) : width == 800 ? (new Vector3(5, 6, 0), new Vector3(1, 1, 1)) : (new Vector3(7, 8, 0), new Vector3(9, 0.5f, 1));
             Assert.Equal(expected, (s.transform.localPosition, s.transform.localScale));
             root.SetActive(false);
         }
