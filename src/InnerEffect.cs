@@ -185,15 +185,6 @@ public class InnerEffect : MonoBehaviour {
 	{
 		if(!SubEffPart)
 		{
-			// On reaching the last waypoint, hands over to the manager's next tween part, if any
-			// remain.
-			if(currentWaypoint == path.Length-1 
-				&& TweenManager.GetComponent<WaypointMove>().CurrentTweenPartNum < TweenManager.GetComponent<WaypointMove>().TweenPartNum)
-			{
-				TweenManager.GetComponent<WaypointMove>().CurrentTweenPartNum++;
-				TweenManager.GetComponent<WaypointMove>().TweenStart();
-			}
-
 			// Text and effects advance only when the waypoint matches the current spot; TextSyncNo
 			// stops at the last spot.
 			if(currentWaypoint == WPspot[TextSyncNo].WayPointSpotNo )
@@ -275,5 +266,14 @@ public class InnerEffect : MonoBehaviour {
 
 
 		currentWaypoint++;
+
+		// One past the last waypoint, hands over to the manager's next tween part, if any remain;
+		// the restart is the last thing this call does.
+		if(!SubEffPart && currentWaypoint == path.Length 
+			&& TweenManager.GetComponent<WaypointMove>().CurrentTweenPartNum < TweenManager.GetComponent<WaypointMove>().TweenPartNum)
+		{
+			TweenManager.GetComponent<WaypointMove>().CurrentTweenPartNum++;
+			TweenManager.GetComponent<WaypointMove>().TweenStart();
+		}
 	}
 }

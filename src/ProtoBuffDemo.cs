@@ -885,12 +885,13 @@ public class WaypoinyMoveLu : MonoBehaviour
 
 
             // The part itself must carry InnerEffect. It is reset before its children start and
-            // tweened after them.
+            // tweened after them; each child is reset before its own tween.
             TweenObject.GetComponent<InnerEffect>().ResetTween();
             if (TweenObject.transform.childCount != 0)
             {
                 for (int i = 0; i < TweenObject.transform.childCount; i++)
                 {
+                    TweenObject.transform.GetChild(i).GetComponent<InnerEffect>().ResetTween();
                     TweenObject.transform.GetChild(i).GetComponent<InnerEffect>().tween();
                 }
             }

@@ -80,6 +80,17 @@ public class PathTests : Host
         glow.SetActive(true);
         manager.AllOff();
         Assert.False(glow.activeSelf);
+
+        var single = Root("Single");
+        var one = Add<WaypointMove>(single, "One");
+        var solo = Marker<InnerEffect>(Obj("0", one.gameObject), "Solo");
+        (solo.TrailLine, solo.TweenManager, solo.speed, solo.WPspot) = (Trail(root, "Short", 4, 300), one.gameObject, 0.1f, new[] { new WayPointSpot { WayPointSpotNo = 9 } });
+        single.SetActive(true);
+        Frames(1);
+        one.WayPointMoveStart();
+        StepUntil(() => solo.currentWaypoint == 3);
+        StepUntil(() => solo.currentWaypoint == 1);
+        Assert.Equal((false, new Vector3(300, 0, 0)), (solo.GetComponent<TrailRenderer>().enabled, solo.transform.position));
     }
 
     [Fact]
@@ -118,7 +129,8 @@ public class PathTests : Host
         StepUntil(() => sub.GetComponent<TrailRenderer>().enabled);
         StepUntil(() => sub.currentWaypoint == 5);
         Assert.Equal((false, 230f, 0), (sub.GetComponent<TrailRenderer>().enabled, sub.transform.position.x, manager.CurrentTweenPartNum));
-        Assert.Equal(1, parts[0].currentWaypoint);
+        Assert.Equal((1, 1), (parts[0].currentWaypoint, child.currentWaypoint));
+        StepUntil(() => child.transform.position.x > 0);
     }
 
     [Fact]
