@@ -46,6 +46,7 @@ public class PathTests : Host
             (markers[i].TrailLine, markers[i].TweenManager, markers[i].speed, markers[i].WPspot, markers[i].ContentTextName, markers[i].OriginTextName, markers[i].StartPart) =
                 (Trail(root, "Trail" + i, i == 0 ? 13 : 4, i * 500), manager.gameObject, 0.1f, new[] { spot }, "Lu_", "Origin_", i == 1);
         markers[0].gameObject.AddComponent<Collider>().isTrigger = true;
+        markers[0].gameObject.AddComponent<Rigidbody>();
         var liver = Add<Collider>(root, "Liver");
         Paint(liver.gameObject, Color.white);
         liver.transform.localPosition = new Vector3(15, 0, 0);

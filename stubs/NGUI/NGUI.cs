@@ -43,10 +43,10 @@ public class UIDraggableCamera : MonoBehaviour
 {
     public Transform rootForBounds;
 
-    /// <summary>Moves the camera by delta, then back so that its view stays on the widgets under rootForBounds.</summary>
+    /// <summary>Moves the camera against delta, then back so that its view stays on the widgets under rootForBounds.</summary>
     public void Drag(Vector2 delta)
     {
-        transform.localPosition = transform.localPosition + (Vector3)delta;
+        transform.localPosition = transform.localPosition - (Vector3)delta;
         if (!rootForBounds) return;
         Bounds b = NGUIMath.CalculateAbsoluteWidgetBounds(rootForBounds);
         Camera cam = GetComponent<Camera>();

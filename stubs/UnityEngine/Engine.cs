@@ -122,14 +122,14 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>Two active colliders, one a trigger, whose boxes start to overlap each get OnTriggerEnter(the other).</summary>
+        /// <summary>Two active colliders, one a trigger and one of their objects with a Rigidbody, whose boxes start to overlap each get OnTriggerEnter(the other).</summary>
         static void Triggers()
         {
             var all = Active().SelectMany(o => o.components.OfType<Collider>()).ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
-                    if ((all[i].isTrigger || all[j].isTrigger) && all[i].Overlaps(all[j]))
+                    if ((all[i].isTrigger || all[j].isTrigger) && (all[i].rigidbody || all[j].rigidbody) && all[i].Overlaps(all[j]))
                         now.Add((all[i], all[j]));
             foreach (var (a, b) in now.Where(p => !contacts.Contains(p)).ToList())
             {

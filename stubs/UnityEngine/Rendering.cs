@@ -62,15 +62,14 @@ namespace UnityEngine
             transform.position + transform.rotation * new Vector3(point.x - Screen.width / 2f, point.y - Screen.height / 2f, point.z);
     }
 
-    /// <summary>A box at the object's position plus center, of the given size, not turned with the object.</summary>
+    /// <summary>A box at the object's position, of the given size, not turned with the object.</summary>
     public class Collider : Component
     {
-        public Vector3 center;
         public Vector3 size = new Vector3(1, 1, 1);
         public bool isTrigger;
 
-        internal Vector3 Min => transform.position + center - size * 0.5f;
-        internal Vector3 Max => transform.position + center + size * 0.5f;
+        internal Vector3 Min => transform.position - size * 0.5f;
+        internal Vector3 Max => transform.position + size * 0.5f;
 
         internal bool Overlaps(Collider o)
         {

@@ -19,13 +19,13 @@ public class iTween : MonoBehaviour
         return h;
     }
 
-    /// <summary>Replaces the target's running move: to "position" (Transform or Vector3) over "time" after "delay"; with no position it only waits.</summary>
+    /// <summary>Replaces the target's running move, unpaused: to "position" (Transform or Vector3) over "time" after "delay"; with no position it only waits.</summary>
     public static void MoveTo(GameObject target, Hashtable args)
     {
         var t = target.GetComponent<iTween>() ?? target.AddComponent<iTween>();
         t.args = args;
         t.elapsed = 0;
-        t.begun = false;
+        t.begun = t.paused = false;
     }
 
     public static void Stop(GameObject target)
