@@ -154,7 +154,8 @@ public class DrawLine : MonoBehaviour {
 				return;
 		}
 
-		if (Input.GetMouseButtonUp(0))
+		// A release counts only after points were added since the last one; a plain click is no stroke.
+		if (Input.GetMouseButtonUp(0) && !StopDraw)
 		{
 			// No stroke counted before any point was added.
 			if(lineIndex > 0)
@@ -211,6 +212,11 @@ public class DrawLine : MonoBehaviour {
 		lineIndex = 0;
 		DrewLineIndex = lineIndex;
 		HistoryIndex = DrewLineIndex;
+		// Drawing stays on, so the new line takes the pen's colour again.
+		for(int i = 1; i < lineColors.Length; i++)
+		{
+			line.SetColor(ColorInfo.GetComponent<UISprite>().color, i);
+		}
 	}
 
 	/// <summary>

@@ -47,6 +47,8 @@ public class DrawingTests : Host
         Pointer(300, 300, true);
         Pointer(300, 320, true);
         Pointer(300, 320, false);
+        Pointer(140, 100, true);
+        Pointer(140, 100, false);
         Assert.Equal((3, 1), (draw.lineIndex, draw.DrewLineIndex));
 
         draw.LineColorSetBlue();
@@ -71,6 +73,10 @@ public class DrawingTests : Host
         Screen.width = 800;
         Frames(1);
         Assert.Same(Camera.main, VectorLine.camera);
+
+        for (int x = 400; x < 600; x += 10) Pointer(x, 500, true);
+        Pointer(590, 500, false);
+        Assert.Equal((0, Color.blue), (draw.lineIndex, DrawLine.line.GetColor(1)));
 
         root.SetActive(false);
         Assert.Equal("button_pen", penSprite.spriteName);
