@@ -83,7 +83,7 @@ public class MultiTabMenu : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The title is on only when every sibling toggle, including the title itself, is selected; the
+	/// The title is on only when every sibling toggle other than the title itself is selected; the
 	/// first unselected one turns it off and stops the scan.
 	/// </summary>
 	public void FindActiveMeridian(){
@@ -92,7 +92,7 @@ public class MultiTabMenu : MonoBehaviour {
 		MultiTabMenu[] All;
 		All = transform.parent.GetComponentsInChildren<MultiTabMenu>();
 		foreach(MultiTabMenu b in All){
-			if(!b.SelectedCheck){
+			if(!b.SelectedCheck && b.gameObject != TitleBtn){
 				TitleBtn.transform.FindChild("Background").gameObject.GetComponent<UISprite>().spriteName = "M_back_off";
 				TitleBtn.transform.FindChild("name").gameObject.GetComponent<UISprite>().spriteName = ActiveName[0] + "_" + ActiveName[1] + "_" + ActiveName[2] + "_off_" + L_SideMenu.LanguageSet;
 				TitleBtn.GetComponent<MultiTabMenu>().SelectedCheck = false;
@@ -207,7 +207,7 @@ public class MultiTabMenu : MonoBehaviour {
 			string[] BtnName = btn.transform.FindChild("name").GetComponent<UISprite>().spriteName.Split ('_');
 			btn.transform.FindChild("Background").gameObject.GetComponent<UISprite>().spriteName = "M_back_off";
 			btn.transform.FindChild("name").gameObject.GetComponent<UISprite>().spriteName = BtnName[0] + "_" + BtnName[1] + "_" + BtnName[2] + "_off_" + L_SideMenu.LanguageSet;
-			SelectedCheck = true;
+			SelectedCheck = false;
 			btn.GetComponent<MultiTabMenu>().SelectedCheck = false;
 			if(btn.GetComponent<MultiTabMenu>().ActiveMeridians != null){	
 				btn.GetComponent<MultiTabMenu>().ActiveMeridians.SetActive(false);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Linq;
 
 /// <summary>
 /// Side menu tab button: a main tab swaps tab sprites and shows its linked panel, a sub button
@@ -46,10 +47,10 @@ public class R_SideMenuTab : MonoBehaviour {
 	
 	/// <summary>
 	/// Every instance repeats these lookups and overwrites the shared arrays; the last Start to run
-	/// decides their contents.
+	/// decides their contents, except that meridians found before and hidden since stay listed.
 	/// </summary>
 	void Start() {
-		Meridians	= GameObject.FindGameObjectsWithTag("Meridian");
+		Meridians	= GameObject.FindGameObjectsWithTag("Meridian").Union(Meridians ?? new GameObject[0]).Where(m => m).ToArray();
 		InEffs		= GameObject.FindGameObjectsWithTag("InnerEffect");
 		Bodys		= GameObject.FindGameObjectsWithTag("Body");
 	}

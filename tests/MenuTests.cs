@@ -245,6 +245,10 @@ public class MenuTests : Host
         Assert.False(glow.activeSelf);
         subs[1].MultiTabMenu();
         Assert.False(meridian.activeSelf);
+        Add<R_SideMenuTab>(root, "Late");
+        Frames(1);
+        subs[1].InnerEffMenu();
+        Assert.True(meridian.activeSelf);
         subs[1].gameObject.SetActive(false);
         Assert.Equal("KyurngRack_off_full", SpriteOf(subs[1]));
         Assert.True(subs[1].transform.FindChild("off").gameObject.activeSelf);
@@ -267,7 +271,7 @@ public class MenuTests : Host
         var hand = Obj("Hand", root);
         var lu = Channel(hand, "lu", true);
         var li = Channel(hand, "li", false);
-        var title = Channel(root, "hand", false);
+        var title = Channel(hand, "hand", false);
         title.ActiveMeridians = null;
         var all = Add<MultiTabMenu>(root, "All");
         Sprite(all.gameObject, "Background", "selectback_off");
