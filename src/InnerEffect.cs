@@ -57,6 +57,7 @@ public class InnerEffect : MonoBehaviour {
 	public string OriginTextName;
 	private float shininess;
 	private float alphavalue;
+	private Color trailColor;
 	public bool SubEffPart;
 	public bool StartPart;
 	GameObject ContentTextObj;
@@ -86,6 +87,7 @@ public class InnerEffect : MonoBehaviour {
 				path[i] = TrailLine.FindChild(i.ToString());
 			}
 		}
+		trailColor = GetComponent<TrailRenderer>().material.color;
 
 		ResetTween();
 	}
@@ -244,10 +246,11 @@ public class InnerEffect : MonoBehaviour {
 		}
 
 		// Trail turns on after leaving the start point, so no streak is drawn from the reset
-		// position.
+		// position, with the colour the end of the last run cleared.
 		if(currentWaypoint == 1)
 		{
 			gameObject.GetComponent<TrailRenderer>().enabled = true;
+			gameObject.GetComponent<TrailRenderer>().material.color = trailColor;
 		}
 
 
@@ -259,7 +262,7 @@ public class InnerEffect : MonoBehaviour {
 		if(currentWaypoint == path.Length-1)
 		{
 			gameObject.GetComponent<TrailRenderer>().enabled = false;
-			// Trail material is made fully transparent.
+			// Trail material is made fully transparent until the next run turns the trail on.
 			gameObject.GetComponent<TrailRenderer>().material.color = new Color(0,0,0,0);
 		}
 

@@ -771,9 +771,9 @@ public class WaypointsPartSub : MonoBehaviour
 
     public void tween()
     {
-        // The last index only hides the trail and advances the manager. No further move is
-        // scheduled.
-        if (currentWaypoint == path.Length - 1)
+        // One past the last index, once the marker stands on the last point, only hides the trail
+        // and advances the manager. No further move is scheduled.
+        if (currentWaypoint == path.Length)
         {
             gameObject.GetComponent<TrailRenderer>().enabled = false;
             if (TweenManager.GetComponent<WaypoinyMoveLu>().CurrentTweenPartNum < TweenManager.GetComponent<WaypoinyMoveLu>().TweenPartNum)
@@ -791,11 +791,11 @@ public class WaypointsPartSub : MonoBehaviour
             iTween.MoveTo(gameObject, iTween.Hash("position", path[currentWaypoint], "axis", "xyz", "time", speed, "delay", 1.0, "easetype", "linear", "oncomplete", "tween", "looktime", 0.4));
         }
 
-        if (currentWaypoint > 0 && currentWaypoint < path.Length - 1)
+        if (currentWaypoint > 0 && currentWaypoint < path.Length)
         {
             iTween.MoveTo(gameObject, iTween.Hash("position", path[currentWaypoint], "axis", "xyz", "time", speed, "easetype", "linear", "oncomplete", "tween", "looktime", 0.4));
         }
-        if (currentWaypoint == 2)
+        if (currentWaypoint == 2 && currentWaypoint < path.Length)
         {
             gameObject.GetComponent<TrailRenderer>().enabled = true;
         }

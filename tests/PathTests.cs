@@ -47,6 +47,7 @@ public class PathTests : Host
                 (Trail(root, "Trail" + i, i == 0 ? 13 : 4, i * 500), manager.gameObject, 0.1f, new[] { spot }, "Lu_", "Origin_", i == 1);
         markers[0].gameObject.AddComponent<Collider>().isTrigger = true;
         markers[0].gameObject.AddComponent<Rigidbody>();
+        markers[0].GetComponent<TrailRenderer>().material.color = Color.white;
         var liver = Add<Collider>(root, "Liver");
         Paint(liver.gameObject, Color.white);
         liver.transform.localPosition = new Vector3(15, 0, 0);
@@ -73,7 +74,7 @@ public class PathTests : Host
         StepUntil(() => manager.CurrentTweenPartNum == 0);
         Assert.Equal((1, false), (markers[0].currentWaypoint, markers[1].gameObject.activeInHierarchy));
         StepUntil(() => markers[0].currentWaypoint == 3);
-        Assert.Equal(new Vector3(10, 0, 0), markers[0].transform.position);
+        Assert.Equal((new Vector3(10, 0, 0), Color.white), (markers[0].transform.position, trail.material.color));
 
         glow.SetActive(true);
         manager.MultiEff();
@@ -128,8 +129,8 @@ public class PathTests : Host
 
         sub.tween();
         StepUntil(() => sub.GetComponent<TrailRenderer>().enabled);
-        StepUntil(() => sub.currentWaypoint == 5);
-        Assert.Equal((false, 230f, 0), (sub.GetComponent<TrailRenderer>().enabled, sub.transform.position.x, manager.CurrentTweenPartNum));
+        StepUntil(() => sub.currentWaypoint == 6);
+        Assert.Equal((false, 240f, 0), (sub.GetComponent<TrailRenderer>().enabled, sub.transform.position.x, manager.CurrentTweenPartNum));
         Assert.Equal((1, 1), (parts[0].currentWaypoint, child.currentWaypoint));
         StepUntil(() => child.transform.position.x > 0);
     }
