@@ -144,7 +144,8 @@ public class Select12pm : MonoBehaviour { // 담당경혈 생성
 		}
 		// The child is named level underscore language, for example "2_en", and must exist or this
 		// throws.
-		TextContent.transform.FindChild(L_SideMenu.TextLevel + "_" + L_SideMenu.ContentLanguage).gameObject.SetActive(true);
+		if(TextContent)
+			TextContent.transform.FindChild(L_SideMenu.TextLevel + "_" + L_SideMenu.ContentLanguage).gameObject.SetActive(true);
 		
 		if(OriginContent)
 			OriginContent.SetActive(true);
@@ -158,7 +159,8 @@ public class Select12pm : MonoBehaviour { // 담당경혈 생성
 		// The popup always opens full size, and both cameras are dragged by zero to reset their
 		// scroll.
 		PopupControl.FullSize	= true;
-		ContentPopup.GetComponent<PopupControl>().PopupSizeSet();
+		if(ContentPopup)
+			ContentPopup.GetComponent<PopupControl>().PopupSizeSet();
 		
 		PopupControl.OriginCamera.GetComponent<UIDraggableCamera>().Drag(new Vector2(0, 0));
 		PopupControl.ContentCamera.GetComponent<UIDraggableCamera>().Drag(new Vector2(0, 0));	

@@ -117,6 +117,7 @@ public class TextTests : Host
         Assert.Equal((lu.point, lu.ExPoint), (Select12pm.ActivePoint1, Select12pm.ActivePoint2));
 
         lu.point.transform.GetChild(0).GetChild(0).gameObject.renderer.material.SetColor("_RimColor", Color.white);
+        (li.TextContent, li.ContentPopup) = (null, null);
         li.Set12pm();
         Assert.Equal((false, false, true, true), (lu.line.activeSelf, lu.ExPoint.activeSelf, lu.NonePoints[0].collider.isTrigger, li.line.activeSelf));
         Assert.Equal(Color.black, lu.point.transform.GetChild(0).GetChild(0).gameObject.renderer.material.GetColor("_RimColor"));
