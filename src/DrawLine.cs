@@ -37,13 +37,13 @@ public class DrawLine : MonoBehaviour {
 
 	void Start () 
 	{
-		DefalutDrawSetting();
+		DefaultDrawSetting();
 	}
 
 	/// <summary>
 	/// Rebuilds the line and buffers; called at start and on every reset.
 	/// </summary>
-	void DefalutDrawSetting()
+	void DefaultDrawSetting()
 	{
 		linePoints = new Vector2 [maxPoints];
 		// A continuous line of n points has n-1 segments, so colour arrays are one shorter: 1000
@@ -208,7 +208,7 @@ public class DrawLine : MonoBehaviour {
 	{
 		// Destroys and recreates the line, dropping all strokes and undo history.
 		Vectrosity.VectorLine.Destroy(ref line);
-		DefalutDrawSetting();
+		DefaultDrawSetting();
 		lineIndex = 0;
 		DrewLineIndex = lineIndex;
 		HistoryIndex = DrewLineIndex;

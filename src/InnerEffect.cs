@@ -133,7 +133,7 @@ public class InnerEffect : MonoBehaviour {
 	/// <summary>
 	/// Delays the twinkle by the spot's WaitTime.
 	/// </summary>
-	IEnumerator TweinkeWait(WayPointSpot Wsp,float Wtime)
+	IEnumerator TwinkleWait(WayPointSpot Wsp,float Wtime)
 	{
 		yield return new WaitForSeconds(Wtime);
 		StartCoroutine(TwinkleEffect(Wsp));
@@ -206,7 +206,7 @@ public class InnerEffect : MonoBehaviour {
 
 				if(WPspot[TextSyncNo].ShaderChangeCheck)
 				{
-					StartCoroutine(TweinkeWait(WPspot[TextSyncNo],WPspot[TextSyncNo].WaitTime));
+					StartCoroutine(TwinkleWait(WPspot[TextSyncNo],WPspot[TextSyncNo].WaitTime));
 				}
 
 				if(WPspot[TextSyncNo].OrgansCheck)

@@ -55,7 +55,7 @@ public class TextFlow : MonoBehaviour {
 		
 		CurrentTextObj	= MasterTextPart;
 
-		StartCoroutine(IncreaseDemensionsWidth(gameObject));
+		StartCoroutine(IncreaseDimensionsWidth(gameObject));
 		LastLineNumCheck();
 
 		if(FirstSentence == true){
@@ -85,18 +85,18 @@ public class TextFlow : MonoBehaviour {
 
 	public void LastLineNumCheck(){
 		if(transform.parent.parent.name == "Origin"){
-			string Test	= transform.parent.name;
+			string LineName	= transform.parent.name;
 			// The parent name holds two line digits from index 4, for example "Line07" gives 7; a
 			// name shorter than six characters throws.
-			OriLineNum	= float.Parse(Test.Substring(4,2));
-			if(Test.Substring(4, 1) == "0")
-				OriLineNum	= float.Parse(Test.Substring(5,1));
+			OriLineNum	= float.Parse(LineName.Substring(4,2));
+			if(LineName.Substring(4, 1) == "0")
+				OriLineNum	= float.Parse(LineName.Substring(5,1));
 		}
 		else if(transform.parent.parent.name != "Origin"){
-			string Test	= transform.parent.name;
-			ConLineNum	= float.Parse(Test.Substring(4,2));
-			if(Test.Substring(4, 1) == "0")
-				ConLineNum	= float.Parse(Test.Substring(5,1));
+			string LineName	= transform.parent.name;
+			ConLineNum	= float.Parse(LineName.Substring(4,2));
+			if(LineName.Substring(4, 1) == "0")
+				ConLineNum	= float.Parse(LineName.Substring(5,1));
 		}
 	}
 
@@ -122,7 +122,7 @@ public class TextFlow : MonoBehaviour {
 			StartCoroutine(AutoDrag(TargetPosY));
 	}
 
-	IEnumerator IncreaseDemensionsWidth(GameObject TextObj){
+	IEnumerator IncreaseDimensionsWidth(GameObject TextObj){
 		TextFlow tFlow	= TextObj.GetComponent<TextFlow>();
 		black	= TextObj.transform.FindChild("Black").GetComponent<UILabel>();
 		red		= TextObj.transform.FindChild("Red").GetComponent<UILabel>();
@@ -135,7 +135,7 @@ public class TextFlow : MonoBehaviour {
 		// Stops once red is wider than black; the next part only starts at that point, so one part
 		// is revealed at a time.
 		if(red.width <= black.width)
-			StartCoroutine(IncreaseDemensionsWidth(TextObj));
+			StartCoroutine(IncreaseDimensionsWidth(TextObj));
 		else if(red.width >= black.width){
 			if(tFlow.TextPart2)
 				tFlow.TextPart2.GetComponent<TextFlow>().TextFlowEffect();
@@ -143,11 +143,11 @@ public class TextFlow : MonoBehaviour {
 			
 	}
 
-	IEnumerator IncreaseSubDemensionsWidth(){
+	IEnumerator IncreaseSubDimensionsWidth(){
 		TextPart2.transform.FindChild("Red").GetComponent<UILabel>().width	+= 30;
 		yield return null;
 
 		if(TextPart2.transform.FindChild("Red").GetComponent<UILabel>().width < TextPart2.transform.FindChild("Black").GetComponent<UILabel>().width)
-			StartCoroutine(IncreaseSubDemensionsWidth());
+			StartCoroutine(IncreaseSubDimensionsWidth());
 	}
 }
