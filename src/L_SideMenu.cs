@@ -264,7 +264,7 @@ public class L_SideMenu : MonoBehaviour {
 			Head_L.renderer.materials[3].shader=Shader.Find("Custom/2SideBumpMap");
 			Head_L.renderer.materials[4].shader=Shader.Find("Custom/2SideBumpMap");
 			// Material 4 gets black at alpha 90 of 255 when restored, about 0.35.
-			Head_L.renderer.materials[4].color=(Color)new Color32( (byte)0, (byte)0, (byte)0,90);
+			Head_L.renderer.materials[4].color=new Color32(0, 0, 0, 90);
 
 			Torso_L.renderer.materials[0].shader=Shader.Find("Custom/2SideBumpMap");
 			Torso_L.renderer.materials[1].shader=Shader.Find("Custom/2SideBumpMap");

@@ -114,12 +114,12 @@ public class MultiTabMenu : MonoBehaviour {
 		foreach (GameObject all in MeridianGroups){
 			if(!all.GetComponent<MultiTabMenu>().SelectedCheck){
 				SelectAllBtn.transform.FindChild("Background").gameObject.GetComponent<UISprite>().spriteName = "selectback_off";
-				SelectAllBtn.transform.FindChild("name").gameObject.GetComponent<UISprite>().spriteName = ("selectall_off");
+				SelectAllBtn.transform.FindChild("name").gameObject.GetComponent<UISprite>().spriteName = "selectall_off";
 				SelectAllBtn.gameObject.GetComponent<MultiTabMenu>().SelectedCheck = false;
 				return;
 			}
 		}
-		SelectAllBtn.transform.FindChild("name").gameObject.GetComponent<UISprite>().spriteName = ("selectall_on");
+		SelectAllBtn.transform.FindChild("name").gameObject.GetComponent<UISprite>().spriteName = "selectall_on";
 		SelectAllBtn.transform.FindChild("Background").gameObject.GetComponent<UISprite>().spriteName = "selectback_on";
 		SelectAllBtn.gameObject.GetComponent<MultiTabMenu>().SelectedCheck = true;
 	}

@@ -700,8 +700,7 @@ public class WaypointsPart : MonoBehaviour
         {
             if (TweenManager.GetComponent<WaypoinyMoveLu>().CurrentTweenPartNum < TweenManager.GetComponent<WaypoinyMoveLu>().TweenPartNum)
             {
-                int temmmnum = TweenManager.GetComponent<WaypoinyMoveLu>().CurrentTweenPartNum + 1;
-                TweenManager.GetComponent<WaypoinyMoveLu>().CurrentTweenPartNum = temmmnum;
+                TweenManager.GetComponent<WaypoinyMoveLu>().CurrentTweenPartNum++;
                 TweenManager.GetComponent<WaypoinyMoveLu>().TweenStart();
             }
         }
@@ -766,7 +765,6 @@ public class WaypointsPartSub : MonoBehaviour
         transform.eulerAngles = new Vector3(0, 0, 0);
 
         currentWaypoint = 0;
-        currentWaypoint = 0;
     }
 
     public void tween()
@@ -778,8 +776,7 @@ public class WaypointsPartSub : MonoBehaviour
             gameObject.GetComponent<TrailRenderer>().enabled = false;
             if (TweenManager.GetComponent<WaypoinyMoveLu>().CurrentTweenPartNum < TweenManager.GetComponent<WaypoinyMoveLu>().TweenPartNum)
             {
-                int temmmnum = TweenManager.GetComponent<WaypoinyMoveLu>().CurrentTweenPartNum + 1;
-                TweenManager.GetComponent<WaypoinyMoveLu>().CurrentTweenPartNum = temmmnum;
+                TweenManager.GetComponent<WaypoinyMoveLu>().CurrentTweenPartNum++;
                 TweenManager.GetComponent<WaypoinyMoveLu>().TweenStart();
             }
 
