@@ -142,8 +142,8 @@ public class Select12pm : MonoBehaviour { // 담당경혈 생성
 				TextContent.transform.GetChild(i).gameObject.SetActive(false);
 			}
 		}
-		// The child is named level underscore language, for example "2_en", and must exist or this
-		// throws.
+		// The child is named level underscore language, for example "expert_kor", and must exist or
+		// this throws.
 		if(TextContent)
 			TextContent.transform.FindChild(L_SideMenu.TextLevel + "_" + L_SideMenu.ContentLanguage).gameObject.SetActive(true);
 		
@@ -156,8 +156,8 @@ public class Select12pm : MonoBehaviour { // 담당경혈 생성
 		PauseBtn.GetComponent<L_SideMenu>().PauseCheck	= false;
 		PauseBtn.transform.FindChild("Background").GetComponent<UISprite>().spriteName	= "pause_off";
 		
-		// The popup always opens full size, and both cameras are dragged by zero to reset their
-		// scroll.
+		// FullSize is set so that PopupSizeSet always turns the popup to compact, and both cameras
+		// are dragged by zero to reset their scroll.
 		PopupControl.FullSize	= true;
 		if(ContentPopup)
 			ContentPopup.GetComponent<PopupControl>().PopupSizeSet();
